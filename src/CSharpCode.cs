@@ -59,26 +59,28 @@ public class FastJsonWrapper : ISerialize
 public static class FileIO
 {
     /// <summary>
-    /// Both backends are built on first use and then kept for the life of the process. The defaults
-    /// are JsonPackWrapper and SystemIoWrapper.
+    /// Both backends are built on first use and then kept until set; setting null brings the defaults,
+    /// JsonPackWrapper and SystemIoWrapper, back.
     /// </summary>
     private static ISerialize _serializerInterface;
     private static IFile _fileInterface;
 
-    private static ISerialize SerializerInterface
+    public static ISerialize SerializerInterface
     {
         get
         {
             return _serializerInterface ?? (_serializerInterface = new JsonPackWrapper());
         }
+        set { _serializerInterface = value; }
     }
 
-    private static IFile FileInterface
+    public static IFile FileInterface
     {
         get
         {
             return _fileInterface ?? (_fileInterface = new SystemIoWrapper());
         }
+        set { _fileInterface = value; }
     }
 
 

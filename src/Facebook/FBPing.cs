@@ -75,7 +75,7 @@ namespace Facebook
                         // The ping runs only after the host name resolves.
                         if (Instance.GetHostEntry())
                         {
-                            return Ping.PingSync(_TIME_OUT);
+                            return Ping.PingSync(_serverIpAddress, _TIME_OUT);
                         }
                         break;
                     case NetworkReachability.NotReachable:
