@@ -1,9 +1,5 @@
 using Serialization;
-using System;
-using System.Net.Sockets;
 using System.Collections.Generic;
-using UnityEngine;
-using Random = UnityEngine.Random;
 
 
 /// <summary>
