@@ -6,7 +6,8 @@ using Facebook;
 using Purchasing;
 using UnityEngine;
 
-// Runs each job once on data made here, in a new folder, and prints what came back.
+// Saves and loads, uses each store product and checks Facebook once, on data made here in a new
+// folder, and prints what came back.
 string root = Directory.CreateTempSubdirectory("example").FullName;
 Application.persistentDataPath = Path.Combine(root, "persistent");
 Application.dataPath = root;

@@ -5,7 +5,7 @@ using Xunit;
 public class ExampleTests
 {
     [Fact]
-    public void ExampleRunsEachJobAndPrintsWhatCameBack()
+    public void ExamplePrintsWhatEachCallGaveBack()
     {
         var start = new ProcessStartInfo("dotnet", "Example.dll")
         {
